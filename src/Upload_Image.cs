@@ -1,0 +1,89 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Loads an image from a typed file path into this RawImage and sizes the element to the image's
+/// pixel dimensions.
+/// </summary>
+public class Upload_Image : MonoBehaviour
+
+{
+
+    public Texture texNotFound;
+    public InputField Location;
+    public GameObject ContentSize;
+    public GameObject UploadUI_Parent;
+    public Slider SliderScale;
+    public Texture avatarImage;
+
+    string filelocationinput = "";
+
+
+
+    public void LoadTextureFromFile()
+    {
+        filelocationinput = Location.text;
+
+        // The aspect fitters are turned off during loading so they do not fight the size set
+        // below.
+        GetComponent<AspectRatioFitter>().enabled = false;
+        ContentSize.GetComponent<AspectRatioFitter>().enabled = false;
+        StartCoroutine(LoadTexture());
+
+    }
+
+    private System.Collections.IEnumerator LoadTexture()
+    {
+        {
+            WWW www = new WWW("file://" + filelocationinput);
+            yield return www;
+
+            avatarImage = null;
+
+            if ((www.error == null) && (www.texture != null))
+            {
+                avatarImage = (Texture)www.texture;
+
+                int width = www.texture.width;
+                int height = www.texture.height;
+
+
+                GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
+                ContentSize.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
+
+                // Integer division drops the fraction, e.g. 1920/1080 gives 1; the value is not
+                // used afterwards.
+                float aspectratio = width / height;
+
+
+                GetComponent<AspectRatioFitter>().enabled = true;
+            }
+            else
+            {
+                // On any error the fallback texture is shown and the aspect fitter stays off.
+                avatarImage = texNotFound;
+                Debug.Log("Texture not found");
+
+            }
+
+
+
+        }
+        GetComponent<RawImage>().texture = avatarImage;
+    }
+
+    public void ScaleSlider()
+    {
+        float x = 0;
+        // Throws if no image has been loaded yet and avatarImage is null.
+        x = avatarImage.width;
+
+        float y = avatarImage.height;
+
+        // Only the width follows the slider; the height stays at the image's pixel height.
+        GetComponent<RectTransform>().sizeDelta = new Vector2(SliderScale.value, y);
+
+
+    }
+
+}
