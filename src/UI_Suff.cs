@@ -7,9 +7,6 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TMPro;
-using Crosstales.FB;
-using Crosstales.FB.Demo;
-using SimpleFileBrowser;
 
 /// <summary>
 /// Central switchboard for the editor UI: each toggle method flips its own bool and then shows or
