@@ -80,8 +80,7 @@ public class FileManager : Singleton<FileManager>
                 layoutData.textData[(int)data.type].text = data.text;
                 layoutData.textData[(int)data.type].color = data.color;
                 layoutData.textData[(int)data.type].fontSize = data.fontSize;
-                data.ApplyDataToUI();
-                data.ApplyDataToUI();
+                layoutData.textData[(int)data.type].ApplyDataToUI();
             }
             
 

@@ -97,7 +97,7 @@ public class UI_Suff : MonoBehaviour
     public GameObject ResetLayoutButton;
     public GameObject BildHochladenButton;
     public GameObject Panel_AbdeckungLayout;
-    public bool LayoutAendernAn;
+    public bool LayoutAendernAn { get { return LayoutAendernButton.GetComponent<ButtonColorBehaviour>().OnOffBtn; } }
     public GameObject Fehlermeldung;
     public GameObject SpeicherButton;
     public GameObject Hilfslinien;
@@ -613,7 +613,7 @@ public class UI_Suff : MonoBehaviour
 
 
         InteractionPoint.transform.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0);//setzte gui in die mitte des feldes
-        InteractionPoint.transform.Find("Text Area/Placeholder").GetComponent<Text>().text = "NEUES FELD";
+        InteractionPoint.transform.Find("Text Area/Placeholder").GetComponent<TextMeshProUGUI>().text = "NEUES FELD";
         GetComponent<InputFieldBehaviour>().AddTriggerEvents();
         if (VorderSeite.activeSelf)
         {
