@@ -16,7 +16,7 @@ using Xunit;
 /// One test a job of shared/JOBS.md, each on a new scene driven by the host's commands, then the
 /// branches and error paths the jobs rest on.
 /// </summary>
-public class JobTests
+public class JobTests : IDisposable
 {
     StringWriter log = new StringWriter();
 
@@ -33,6 +33,11 @@ public class JobTests
         Console.SetOut(log);
         Program.Start();
         Run("wait 1");
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(Application.dataPath, true);
     }
 
     static void Run(string command)
@@ -262,14 +267,16 @@ public class JobTests
     [Fact]
     public void Messages()
     {
+        Run("click Hilfe");
+        Assert.Equal("Hilf dir Selbst!", Message());
+        Assert.False(Get("Ja").activeSelf);
+        Run("click SetActive");
         Run("click ResetTheKonfigurator");
         Assert.StartsWith("ACHTUNG", Message());
         Assert.True(Get("Ja").activeSelf);
         Assert.True(Get("Nein").activeSelf);
         Run("click Nein");
-        Run("click Hilfe");
-        Assert.Equal("Hilf dir Selbst!", Message());
-        Assert.False(Get("Ja").activeSelf);
+        Assert.False(Get("FehlerInfomeldung").activeSelf);
     }
 
     [Fact]
