@@ -55,8 +55,13 @@ public static class Program
                     Engine.Frame(Enum.Parse<KeyCode>(name));
                     return "did " + command;
                 case "show":
-                    IEnumerable<GameObject> roots = name == null ? Engine.scene.Where(g => g.transform.parent == null) : new[] { target };
-                    return target == null && name != null ? "not found: " + name : string.Join("\n", roots.SelectMany(g => Show(g, "")));
+                    // Hidden objects too, by name.
+                    target = target ?? Engine.scene.FirstOrDefault(g => g.name == name);
+                    if (target == null && name != null)
+                    {
+                        return "not found: " + name;
+                    }
+                    return string.Join("\n", (target == null ? Engine.scene.Where(g => g.transform.parent == null) : new[] { target }).SelectMany(g => Show(g, "")));
             }
             if (target == null)
             {
