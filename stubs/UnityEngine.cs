@@ -739,7 +739,7 @@ namespace UnityEngine
                     error = "Failed to decode " + url;
                 }
             }
-            catch (IOException e)
+            catch (Exception e)
             {
                 error = e.Message;
             }
