@@ -63,6 +63,7 @@ public class FileManager : Singleton<FileManager>
         if (dataAsJson == "")
         {
             Debug.Log("File Not Found Or Empty");
+            return;
         }
         LayoutData loadData = JsonUtility.FromJson<LayoutData>(dataAsJson);
         layoutData.documentData.docColor = loadData.documentData.docColor;

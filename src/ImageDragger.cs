@@ -29,7 +29,7 @@ public class ImageDragger : MonoBehaviour, IDragHandler, IBeginDragHandler, IEnd
 
         RectTransform rect = GetComponent<RectTransform>();
 
-        Vector3 position = rect.position + new Vector3(diff.x, diff.y, transform.position.z);
+        Vector3 position = rect.position + new Vector3(diff.x, diff.y, 0);
         Vector3 oldPosition = rect.position;
 
         rect.position = position;

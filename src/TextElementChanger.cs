@@ -40,12 +40,14 @@ public class TextElementChanger : MonoBehaviour
     /// </summary>
     public void SetBold()
     {
+        if(GlobalFocusedObjectIS == null) { Debug.Log("Skip Method. GlobalFocusObjectIs null"); return; }
         GlobalFocusedObjectIS.transform.Find("Text Area/Text").gameObject.GetComponent<TextMeshProUGUI>().fontStyle = FontStyles.Bold;
         GlobalFocusedObjectIS.transform.Find("Text Area/Placeholder").gameObject.GetComponent<TextMeshProUGUI>().fontStyle = FontStyles.Bold;
     }
 
     public void SetNormal()
     {
+        if(GlobalFocusedObjectIS == null) { Debug.Log("Skip Method. GlobalFocusObjectIs null"); return; }
         GlobalFocusedObjectIS.transform.Find("Text Area/Text").gameObject.GetComponent<TextMeshProUGUI>().fontStyle = FontStyles.Normal;
         GlobalFocusedObjectIS.transform.Find("Text Area/Placeholder").gameObject.GetComponent<TextMeshProUGUI>().fontStyle = FontStyles.Normal;
     }
@@ -55,12 +57,14 @@ public class TextElementChanger : MonoBehaviour
     /// </summary>
     public void SetColor()
     {
+        if(GlobalFocusedObjectIS == null) { Debug.Log("Skip Method. GlobalFocusObjectIs null"); return; }
         GameObject ImageColorButton = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.gameObject;
         GlobalFocusedObjectIS.transform.Find("Text Area/Text").gameObject.GetComponent<TextMeshProUGUI>().color = ImageColorButton.GetComponent<Button>().colors.normalColor;
         GlobalFocusedObjectIS.transform.Find("Text Area/Placeholder").gameObject.GetComponent<TextMeshProUGUI>().color = ImageColorButton.GetComponent<Button>().colors.normalColor; ;
     }
     public void ChangeSize()
     {
+        if(GlobalFocusedObjectIS == null) { Debug.Log("Skip Method. GlobalFocusObjectIs null"); return; }
         // Rounds to whole sizes, e.g. 23.6 becomes 24.
         GlobalFocusedObjectIS.transform.Find("Text Area/Text").GetComponent<TextMeshProUGUI>().fontSize = Mathf.RoundToInt(SliderFontsize.value);
         GlobalFocusedObjectIS.transform.Find("Text Area/Placeholder").GetComponent<TextMeshProUGUI>().fontSize = Mathf.RoundToInt(SliderFontsize.value);

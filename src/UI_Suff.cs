@@ -76,6 +76,7 @@ public class UI_Suff : MonoBehaviour
     //Zusatzfeatures
     public GameObject[] Flyer3Dobjekt;
     RenderTexture FlyerRenderTexture;
+    Texture2D tempTex;
     public GameObject RenderTexCamera;
     public GameObject LogoOverlay;
     public bool FaltmarkenOn;
@@ -292,7 +293,11 @@ public class UI_Suff : MonoBehaviour
     public void OeffneBackroundVorlagen()
     {
 
-        ImageLoader();
+        // The previews are made at the first opening only; later openings show the same buttons.
+        if (!DOOnce)
+        {
+            ImageLoader();
+        }
         CanvasFuerAkzente_Preview.SetActive(true);
 
 
@@ -310,8 +315,8 @@ public class UI_Suff : MonoBehaviour
 
     void ImageLoader()
     {
-        // Every call reads the whole folder again and adds new preview buttons, so opening the
-        // picker twice lists each image twice.
+        // Every call reads the whole folder again and adds new preview buttons, so
+        // OeffneBackroundVorlagen calls it once.
         folderPath = Application.streamingAssetsPath + "/FarbAkzente"; // Path to the directory where your PNG files are stored
         // Directory.GetFiles throws if the folder does not exist under StreamingAssets.
         filePaths = Directory.GetFiles(folderPath, "*.png"); // Get all PNG file paths in the directory
@@ -370,7 +375,9 @@ public class UI_Suff : MonoBehaviour
         {
             FlyerRenderTexture = RenderTexCamera.GetComponent<Camera>().targetTexture;
 
-            var tempTex = new Texture2D(FlyerRenderTexture.width, FlyerRenderTexture.height, TextureFormat.RGB24, false);
+            // The previous snapshot is released before a new one is taken.
+            Destroy(tempTex);
+            tempTex = new Texture2D(FlyerRenderTexture.width, FlyerRenderTexture.height, TextureFormat.RGB24, false);
             // ReadPixels reads from RenderTexture.active, so the flyer texture must be made active
             // first.
             RenderTexture.active = FlyerRenderTexture;

@@ -34,18 +34,25 @@ public class Upload_Image : MonoBehaviour
 
     private System.Collections.IEnumerator LoadTexture()
     {
+        using (WWW www = new WWW("file://" + filelocationinput))
         {
-            WWW www = new WWW("file://" + filelocationinput);
             yield return www;
 
+            // The previous image is released; texNotFound is kept for the next error.
+            if (avatarImage != texNotFound)
+            {
+                Destroy(avatarImage);
+            }
             avatarImage = null;
 
-            if ((www.error == null) && (www.texture != null))
+            // Each read of www.texture decodes a new texture, so it is read once.
+            Texture2D texture = www.error == null ? www.texture : null;
+            if (texture != null)
             {
-                avatarImage = (Texture)www.texture;
+                avatarImage = (Texture)texture;
 
-                int width = www.texture.width;
-                int height = www.texture.height;
+                int width = texture.width;
+                int height = texture.height;
 
 
                 GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
@@ -74,8 +81,12 @@ public class Upload_Image : MonoBehaviour
 
     public void ScaleSlider()
     {
+        // Skipped until an image or texNotFound is shown.
+        if (avatarImage == null)
+        {
+            return;
+        }
         float x = 0;
-        // Throws if no image has been loaded yet and avatarImage is null.
         x = avatarImage.width;
 
         float y = avatarImage.height;

@@ -91,6 +91,10 @@ namespace UnityEngine
         /// </summary>
         public static void Destroy(Object obj)
         {
+            if (obj is Texture texture)
+            {
+                texture.destroyed = true;
+            }
             Component component = obj as Component;
             if (component != null)
             {
@@ -720,7 +724,7 @@ namespace UnityEngine
     /// <summary>
     /// Loads a file:// address at once; error is set when the file can't be read or decoded.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         public string error;
         public Texture2D texture;
@@ -743,6 +747,10 @@ namespace UnityEngine
             {
                 error = e.Message;
             }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -142,6 +142,8 @@ public class JobTests : IDisposable
         Assert.False(Get("CanvasFuerAkzente_Preview").activeSelf);
         Assert.True(Get("BackroundCanvas").activeSelf);
         Assert.True(On("LayerEinblendenBackroundImage_Button"));
+        Run("click OeffneBackroundVorlagen");
+        Assert.Equal(2, Get("FuerAkzentePreview_Content").transform.Cast<Transform>().Count());
     }
 
     [Fact]
@@ -414,6 +416,9 @@ public class JobTests : IDisposable
         Assert.Equal("VorderSeite", logo.transform.parent.name);
         Assert.Equal(new Vector3(100, 200, 0), logo.transform.position);
         Assert.Equal(3, logo.GetComponent<ImageDragger>().layer);
+        File.WriteAllText(Application.dataPath + "/Layout.json", "");
+        Run("click Load");
+        Assert.Contains("File Not Found Or Empty", log.ToString());
     }
 
     [Fact]
@@ -431,8 +436,12 @@ public class JobTests : IDisposable
     [Fact]
     public void UploadImage()
     {
+        Run("set SliderScale 30");
         Run("type Location " + Application.streamingAssetsPath + "/Logos/Logo.png");
         Run("click LoadTextureFromFile");
+        Texture first = Get<RawImage>("Upload_Image").texture;
+        Run("click LoadTextureFromFile");
+        Assert.True(first == null);
         Assert.Equal(8, Get<RawImage>("Upload_Image").texture.height);
         Assert.Equal(new Vector2(16, 8), Get<RectTransform>("Upload_Image").sizeDelta);
         Run("set SliderScale 40");
