@@ -27,9 +27,9 @@ public class FileManager : Singleton<FileManager>
     private void SaveImageData()
     {
         // Refreshes the image list first so the copy reflects the current images.
-        Singleton<ImageManager>.Instance.UpdateImageData();
-        layoutData.imageData = new ImageData[Singleton<ImageManager>.Instance.usedImages.Count];
-        Singleton<ImageManager>.Instance.usedImages.CopyTo(layoutData.imageData);
+        ImageManager.Instance.UpdateImageData();
+        layoutData.imageData = new ImageData[ImageManager.Instance.usedImages.Count];
+        ImageManager.Instance.usedImages.CopyTo(layoutData.imageData);
     }
     private void SaveTextData()
     {
@@ -99,7 +99,7 @@ public class FileManager : Singleton<FileManager>
         foreach (ImageData data in loadData.imageData)
         {
                 Debug.Log("Found " + data.path);
-                Singleton<ImageManager>.Instance.LoadImage(data);
+                ImageManager.Instance.LoadImage(data);
                 layoutData.imageData[i] = data;                     
                 i++;
         }
@@ -111,7 +111,7 @@ public class FileManager : Singleton<FileManager>
 
     public void ChangeColorBackground()
     {
-        GameObject background = Singleton<ReferenceManager>.Instance.background;
+        GameObject background = ReferenceManager.Instance.background;
         // Expects at least three children, each carrying an Image.
         background.transform.GetChild(0).GetComponent<Image>().color = layoutData.documentData.docColor;
         background.transform.GetChild(1).GetComponent<Image>().color = layoutData.documentData.docColor;
@@ -120,7 +120,7 @@ public class FileManager : Singleton<FileManager>
     }
     public void ChangeColorAccent()
     {
-        foreach (Transform item in Singleton<ReferenceManager>.Instance.accent)
+        foreach (Transform item in ReferenceManager.Instance.accent)
         {
             item.GetComponent<Image>().color = layoutData.documentData.accentColor;
         }
