@@ -30,7 +30,6 @@ public class ImageDragger : MonoBehaviour, IDragHandler, IBeginDragHandler, IEnd
         RectTransform rect = GetComponent<RectTransform>();
 
         Vector3 position = rect.position + new Vector3(diff.x, diff.y, 0);
-        Vector3 oldPosition = rect.position;
 
         rect.position = position;
 

@@ -49,7 +49,7 @@ public class Upload_Image : MonoBehaviour
             Texture2D texture = www.error == null ? www.texture : null;
             if (texture != null)
             {
-                avatarImage = (Texture)texture;
+                avatarImage = texture;
 
                 int width = texture.width;
                 int height = texture.height;
@@ -57,10 +57,6 @@ public class Upload_Image : MonoBehaviour
 
                 GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
                 ContentSize.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
-
-                // Integer division drops the fraction, e.g. 1920/1080 gives 1; the value is not
-                // used afterwards.
-                float aspectratio = width / height;
 
 
                 GetComponent<AspectRatioFitter>().enabled = true;
@@ -86,9 +82,6 @@ public class Upload_Image : MonoBehaviour
         {
             return;
         }
-        float x = 0;
-        x = avatarImage.width;
-
         float y = avatarImage.height;
 
         // Only the width follows the slider; the height stays at the image's pixel height.
