@@ -577,17 +577,17 @@ public class UI_Suff : MonoBehaviour
                     // The colour comes from the currently selected UI object, so this must be
                     // called from a palette button's click, which selects it; a non-button
                     // selection gives no Button component.
-                    GameObject NaEzu = EventSystem.current.currentSelectedGameObject.gameObject;
-                    g.GetComponent<TextMeshProUGUI>().color = NaEzu.GetComponent<Button>().colors.normalColor;
-                    g.gameObject.GetComponent<TextMeshProUGUI>().color = NaEzu.GetComponent<Button>().colors.normalColor;
+                    GameObject ImageColorButton = EventSystem.current.currentSelectedGameObject.gameObject;
+                    g.GetComponent<TextMeshProUGUI>().color = ImageColorButton.GetComponent<Button>().colors.normalColor;
+                    g.gameObject.GetComponent<TextMeshProUGUI>().color = ImageColorButton.GetComponent<Button>().colors.normalColor;
                 }
             }
         }
 
         if(Hintergrundfarbe){
 
-              GameObject NaEzu = EventSystem.current.currentSelectedGameObject.gameObject;
-                    ArbeitsblattHintergrundFarbe.GetComponent<Image>().color = NaEzu.GetComponent<Button>().colors.normalColor;
+              GameObject ImageColorButton = EventSystem.current.currentSelectedGameObject.gameObject;
+                    ArbeitsblattHintergrundFarbe.GetComponent<Image>().color = ImageColorButton.GetComponent<Button>().colors.normalColor;
         }
     }
     public void ResetLayout()
