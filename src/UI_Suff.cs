@@ -342,7 +342,7 @@ public class UI_Suff : MonoBehaviour
             GameObject myNameImage = Instantiate(Image_Preview_Prefab, new Vector2(lastVector.x, lastVector.y - 450), Quaternion.identity);
             myNameImage.GetComponent<Image>().sprite = myNameSpriteT;
             myNameImage.transform.parent = FuerAkzentePreview_Content.transform;
-            myNameImage.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            myNameImage.GetComponent<RectTransform>().localScale = Vector3.one;
             lastVector = myNameImage.GetComponent<RectTransform>().position;
             // The lambda captures this loop's own myNameImage, so each button reports its own
             // image.
@@ -673,7 +673,7 @@ public class UI_Suff : MonoBehaviour
 
             // Exact comparison with opaque white; only then is the hint shown, and the colour
             // layer is turned on in either case.
-            if (ArbeitsblattHintergrundFarbe.GetComponent<Image>().color == new Color(1f, 1f, 1f, 1f))
+            if (ArbeitsblattHintergrundFarbe.GetComponent<Image>().color == Color.white)
             {
             FehlerInfomeldung.SetActive(true);
             FehlerInfomeldung.transform.Find("Panel").transform.Find("Text_Infomeldung").GetComponent<Text>().text = "Die Hintergrundfarbe ist Momentan Weiß - Möchten Sie diese ändern, klicken Sie bitte unter dem Punkt Farbe Global ändern Reiter >>Hintergrundfarbe<< und klicken Sie auf eine Farbe .";
