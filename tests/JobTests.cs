@@ -13,7 +13,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/JOBS.md, each on a new scene driven by the host's commands, then the
+/// One test a job the editor offers, each on a new scene driven by the host's commands, then the
 /// branches and error paths the jobs rest on.
 /// </summary>
 public class JobTests : IDisposable
