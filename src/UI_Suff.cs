@@ -321,8 +321,8 @@ public class UI_Suff : MonoBehaviour
         // Directory.GetFiles throws if the folder does not exist under StreamingAssets.
         filePaths = Directory.GetFiles(folderPath, "*.png"); // Get all PNG file paths in the directory
 
-        // The prefab's position is taken only on the first call; later calls continue stacking
-        // below the last created preview.
+        // The previews stack down from the prefab's position; DOOnce then tells
+        // OeffneBackroundVorlagen that they are made.
         if (!DOOnce)
         {
             lastVector = Image_Preview_Prefab.GetComponent<RectTransform>().position;
